@@ -35,6 +35,15 @@ namespace TeamSystemOutput
             // AppDomainSetup copy, so that BaseDirectory and later probing agree on the new path.
             set
             {
+                // Mono has none of the .NET Framework internals below; it keeps the setting in
+                // its own AppDomainSetup, and changing that changes BaseDirectory.
+                if (Type.GetType("Mono.Runtime") != null)
+                {
+                    AppDomainSetup monoSetup = (AppDomainSetup)GetInstanceProperty(AppDomain.CurrentDomain, "SetupInformationNoCopy");
+                    SetInstanceProperty(monoSetup, "ApplicationBase", value);
+                    return;
+                }
+
                 // Get a pointer
                 IntPtr ctxInternal = (IntPtr)CallInstanceMethod(AppDomain.CurrentDomain, "GetFusionContext", new object[] { });
 
@@ -87,6 +96,12 @@ namespace TeamSystemOutput
         {
             FieldInfo fi = obj.GetType().GetField(fieldName, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
             fi.SetValue(obj, newValue);
+        }
+
+        private static object GetInstanceProperty(object obj, string propName)
+        {
+            PropertyInfo pi = obj.GetType().GetProperty(propName, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
+            return pi.GetValue(obj, null);
         }
 
         private static void SetInstanceProperty(object obj, string propName, object newValue)

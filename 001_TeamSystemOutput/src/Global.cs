@@ -86,13 +86,13 @@ namespace TeamSystemOutput
             }
         }
         /// <summary>
-        /// The Error icon is set first because SetInfoText resets the icon to None. As a result,
-        /// the error icon does not stay visible.
+        /// The Error icon is set after the text because SetInfoText resets the icon to None, so
+        /// the error icon stays visible.
         /// </summary>
         public static void SetInfoError(WorkItemInformationBar infobar, string text)
         {
-            infobar.Icon = Microsoft.TeamFoundation.Client.InformationBar.IconType.Error;
             SetInfoText(infobar, text);
+            infobar.Icon = Microsoft.TeamFoundation.Client.InformationBar.IconType.Error;
         }
 
         public static Stopwatch GetStartedStopWatch()

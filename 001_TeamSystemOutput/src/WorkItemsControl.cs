@@ -280,8 +280,8 @@ namespace TeamSystemOutput
         }
 
         /// <summary>
-        /// Rejects a string holding any character Windows forbids in file names. The double quote
-        /// is not checked, although the tooltip lists it. An empty string passes.
+        /// Rejects a string holding any character Windows forbids in file names, the ones the
+        /// tooltip lists. An empty string passes.
         /// </summary>
         public static bool ValidateFileName(string strFileName)
         {
@@ -304,6 +304,8 @@ namespace TeamSystemOutput
                     case '>':
                         return false;
                     case '|':
+                        return false;
+                    case '"':
                         return false;
                 }
             }

@@ -99,13 +99,12 @@ namespace TeamSystemOutput
         }
 
         /// <summary>
-        /// The icon must be set before SetInfoText, because SetInfoText resets it only when showing
-        /// plain text.
+        /// The icon must be set after SetInfoText, because SetInfoText resets it to NoIcon.
         /// </summary>
         public static void SetInfoError(WorkItemInformationBar infobar, string text)
         {
-            infobar.Icon = InformationBar.IconType.Error;
             SetInfoText(infobar, text);
+            infobar.Icon = InformationBar.IconType.Error;
         }
 
         public static Stopwatch GetStartedStopWatch()

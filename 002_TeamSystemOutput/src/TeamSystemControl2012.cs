@@ -463,8 +463,8 @@ namespace TeamSystemOutput
         }
 
         /// <summary>
-        /// Rejects the characters Windows forbids in file names, except the double quote and
-        /// control characters, which pass. An empty name passes.
+        /// Rejects the characters Windows forbids in file names, except control characters, which
+        /// pass. An empty name passes.
         /// </summary>
         public static bool ValidateFileName(string strFileName)
         {
@@ -489,6 +489,8 @@ namespace TeamSystemOutput
                     case '>':
                         return false;
                     case '|':
+                        return false;
+                    case '"':
                         return false;
                     default:
                         break;

@@ -51,11 +51,14 @@ namespace TeamSystemOutput
 		{
 			String saveFileName = (String)m_teamSystemType.InvokeMember("ChoiceUpdate", BindingFlags.InvokeMethod,
 				null, m_teamSystemObject, null);
-			// Unlike ChoiceNew, the returned name is used even when empty, so the image is always
-			// saved before the edit form is shown.
-			ImageSetup(saveFileName);
-			m_teamSystemType.InvokeMember("ShowEdit", BindingFlags.InvokeMethod,
-				null, m_teamSystemObject, new object[] {false});
+			// As in ChoiceNew, an empty name (or null from TeamSystemControl2012) means nothing is to
+			// be attached, so the image is neither saved nor the edit form shown.
+			if (!String.IsNullOrEmpty(saveFileName))
+			{
+				ImageSetup(saveFileName);
+				m_teamSystemType.InvokeMember("ShowEdit", BindingFlags.InvokeMethod,
+					null, m_teamSystemObject, new object[] {false});
+			}
 		}
 		//---------------------------------------------------------------------
 		private void ChoiceOptions()
@@ -117,15 +120,20 @@ namespace TeamSystemOutput
 		{
 			m_pSnagIt = obj as ISnagIt;
 
+			RegistryKey os2012 = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\VisualStudio\11.0\InstalledProducts\Team Explorer");
+			if (os2012 != null)
+			{
+				m_teamSystemVersion = "TeamSystemControl2012";
+			}
 			RegistryKey os2008 = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\VisualStudio\9.0\InstalledProducts\Team Explorer");
-			if (os2008 != null)
+			if (os2008 != null  &&  m_teamSystemVersion == "")
 			{
 				m_teamSystemVersion = "TeamSystemControl2008";
 			}
 			RegistryKey os2005 = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\VisualStudio\8.0\InstalledProducts\Team Explorer");
 			if (os2005 != null  &&  m_teamSystemVersion == "")
 			{
-				m_teamSystemVersion = "TeamSystemControl2005";
+				m_teamSystemVersion = "TeamSystemControl2008";
 			}
 			if (m_teamSystemVersion == "")
 			{
