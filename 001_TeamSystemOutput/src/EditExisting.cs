@@ -260,6 +260,9 @@ namespace TeamSystemOutput
 			//  If the selected item has been checked in, there should be no reason to build it into a query;
 			//  so, check if it has been checked in
 			if (WIConfig.ValidateWorkItem(m_ItemListView.SelectedItems[0].Text, m_ProjectCombo.Text)) {
+				// The given name and comments count as they do for the Update button.
+				WIConfig.mp_FileName = m_FileNameTxtBox.Text;
+				WIConfig.mp_Comments = m_CommentsTxtBox.Text;
 				m_UpdateButton.Enabled = true;
 				WIConfig.WriteXML();
 				WIConfig.mp_ItemId = m_ItemListView.SelectedItems[0].Text;

@@ -24,8 +24,11 @@ namespace TeamSystemOutput
             int returnVal = -1;
 
             // This compares the text of the chosen column, using culture-sensitive string.Compare.
-            // Both items need at least col + 1 subitems.
-            returnVal = string.Compare(((ListViewItem) x).SubItems[col].Text, ((ListViewItem) y).SubItems[col].Text);
+            // An item with fewer subitems, such as a filler row of "no results", counts as empty
+            // text there.
+            ListViewItem.ListViewSubItemCollection a = ((ListViewItem) x).SubItems;
+            ListViewItem.ListViewSubItemCollection b = ((ListViewItem) y).SubItems;
+            returnVal = string.Compare(col < a.Count ? a[col].Text : "", col < b.Count ? b[col].Text : "");
 
             if (order == SortOrder.Descending)
             {

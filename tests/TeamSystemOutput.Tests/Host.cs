@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Microsoft.TeamFoundation.WorkItemTracking.Client;
 using Microsoft.Win32;
 using SNAGITLib;
 using Xunit;
@@ -97,14 +98,28 @@ namespace TeamSystemOutput.Tests
         public void WriteSettings(bool prompt, string project = "Demo", string type = "Bug", string server = null)
         {
             Directory.CreateDirectory(Prefs);
-            File.WriteAllText(Path.Combine(Prefs, "Settings.XML"), "<output_config><TF_Server name=\"" + (server ?? ServerUri)
+            System.IO.File.WriteAllText(Path.Combine(Prefs, "Settings.XML"), "<output_config><TF_Server name=\"" + (server ?? ServerUri)
                 + "\" /><TF_Project name=\"" + project + "\" /><TF_WorkItemType name=\"" + type + "\" /><TF_Prompt name=\""
                 + prompt + "\" /><TF_Width width=\"700\" /><TF_Height height=\"500\" /></output_config>");
         }
 
+        /// <summary>
+        /// Files a work item on the server, with one attachment, as another user would have.
+        /// </summary>
+        public void File(string type, string title)
+        {
+            WorkItemStore store = new WorkItemStore(ServerUri);
+            string capture = Path.Combine(Root, "earlier.png");
+            System.IO.File.WriteAllText(capture, "earlier");
+            WorkItem item = new WorkItem(store.Projects["Demo"].WorkItemTypes.First(t => t.Name == type));
+            item.Title = title;
+            item.Attachments.Add(new Attachment(capture, "earlier"));
+            item.Save();
+        }
+
         public string Settings
         {
-            get { return File.ReadAllText(Path.Combine(Prefs, "Settings.XML")); }
+            get { return System.IO.File.ReadAllText(Path.Combine(Prefs, "Settings.XML")); }
         }
 
         /// <summary>
