@@ -121,7 +121,12 @@ namespace TeamSystemOutput{
 
             private void btnClose_Click(object sender, System.EventArgs e)
             {
-                Close();
+                // A modal viewer is already closed by the button's dialog result; closing it once
+                // more would ask about unsaved changes twice.
+                if (!this.Modal)
+                {
+                    Close();
+                }
             }
             #endregion
         }

@@ -300,8 +300,6 @@ namespace TeamSystemOutput
         }
         /// <summary>
         /// Asks about unsaved changes before closing. Setting e.Cancel keeps the window open.
-        /// RefreshButtonClick also calls this method directly, to decide whether reloading may go
-        /// ahead.
         /// </summary>
         private void WorkItemViewerFormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
         {       
@@ -419,14 +417,26 @@ namespace TeamSystemOutput
                 return;
             }
 
-            // Runs the close prompt so unsaved changes are dealt with first. A Cancel answer
-            // leaves the form unchanged.
-            FormClosingEventArgs args = new FormClosingEventArgs(CloseReason.None, false);
-            this.WorkItemViewerFormClosing(null, args);
-            if (!args.Cancel)
+            // Unsaved changes are dealt with first: Yes saves them, No drops them, and a Cancel
+            // answer leaves the form unchanged. The close prompt is not used here, since it also
+            // ends the dialog.
+            if (this.IsDirty)
             {
-                this.ShowWorkItem(m_wifc.Item);
+                DialogResult result = MessageBox.Show(string.Format("Do you want to save changes to {0}?", this.Title), "Save changes", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                if (result == DialogResult.Cancel)
+                {
+                    return;
+                }
+                if (result == DialogResult.Yes)
+                {
+                    SaveButtonClick(null, null);
+                }
+                else
+                {
+                    this.m_wifc.Item.Reset();
+                }
             }
+            this.ShowWorkItem(m_wifc.Item);
         }
         /// <summary>
         /// Stores the current window size in WIConfig for the next ShowCommon call.

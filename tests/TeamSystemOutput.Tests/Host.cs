@@ -131,12 +131,24 @@ namespace TeamSystemOutput.Tests
         {
             Exception failure = null;
             Queue<Step> queue = new Queue<Step>(steps);
+            bool waiting = false;
+            System.Diagnostics.Stopwatch done = System.Diagnostics.Stopwatch.StartNew();
+            Control pump = null;
             Thread thread = new Thread(() =>
             {
                 EventHandler idle = (s, e) =>
                 {
+                    // After a step the loops go on first, so that an answered message box ends.
+                    if (waiting)
+                    {
+                        return;
+                    }
                     Form form = Forms().LastOrDefault(f => f.Visible);
-                    if (form != null && queue.Count == 0)
+                    if (queue.Count > 0)
+                    {
+                        done.Restart();
+                    }
+                    else if (form != null && done.ElapsedMilliseconds > 3000)
                     {
                         failure = failure ?? new Exception(Name(form) + " was left open");
                         form.Hide();
@@ -146,6 +158,8 @@ namespace TeamSystemOutput.Tests
                         return;
                     }
                     Step step = queue.Dequeue();
+                    waiting = true;
+                    pump.BeginInvoke((MethodInvoker)(() => waiting = false));
                     try
                     {
                         step.Act(form);
@@ -156,6 +170,8 @@ namespace TeamSystemOutput.Tests
                         queue.Clear();
                     }
                 };
+                pump = new Control();
+                pump.CreateControl();
                 Application.Idle += idle;
                 try
                 {
@@ -169,9 +185,9 @@ namespace TeamSystemOutput.Tests
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            if (!thread.Join(60000))
+            if (!thread.Join(20000))
             {
-                throw new TimeoutException("The forms did not close; steps left: " + string.Join(", ", queue.Select(s => s.Form)));
+                throw new TimeoutException("The forms did not close; steps left: " + string.Join(", ", queue.Select(s => s.Form)) + "; open: " + string.Join(", ", Forms().Select(f => Name(f))) + "; messages: " + string.Join(" | ", Messages));
             }
             if (failure != null)
             {
