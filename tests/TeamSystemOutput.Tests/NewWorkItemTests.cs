@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Microsoft.TeamFoundation.Client;
@@ -25,8 +26,18 @@ namespace TeamSystemOutput.Tests
                         Assert.Equal(new[] { "Demo" }, f.Items("m_ProjectCombo"));
                         Assert.Equal("(Optional)", f.Find<TextBox>("m_FileNameTxtBox").Text);
                         Assert.Equal("(Optional)", f.Find<TextBox>("m_CommentsTxtBox").Text);
+                        if (version == "9.0")
+                        {
+                            f.Press("m_CreateButton");
+                            Assert.Equal(Color.LightYellow, f.Find<ComboBox>("m_ProjectCombo").BackColor);
+                            Assert.True(f.Visible);
+                        }
                         f.Choose("m_ProjectCombo", "Demo");
                         f.Choose("m_WITCombo", "Task");
+                        KeyPressEventArgs quote = new KeyPressEventArgs('"');
+                        f.Find<TextBox>("m_FileNameTxtBox").Raise("OnKeyPress", quote);
+                        Assert.True(quote.Handled);
+                        Assert.True((bool)Host.Field(f, "m_bTipActive"));
                         f.Find<TextBox>("m_FileNameTxtBox").Text = "shot";
                         f.Find<TextBox>("m_CommentsTxtBox").Text = "the crash";
                         f.Find<CheckBox>("m_ShowPromptCheckBox").Checked = true;

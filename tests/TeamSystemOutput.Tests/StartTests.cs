@@ -1,10 +1,22 @@
-using System.IO;
+using System.Drawing;
+using SNAGITLib;
 using Xunit;
 
 namespace TeamSystemOutput.Tests
 {
     public class StartTests
     {
+        [Fact]
+        public void SaysSoWhenNoTeamExplorerIsInstalled()
+        {
+            using (Host host = new Host())
+            {
+                host.Run(() => new COutput().InitializeComponent(new CaptureHost(new Bitmap(8, 8), snagImageFileType.snagImageFileTypePng), null, componentInitializeType.componentInitializeNormal),
+                    new Step("MessageBox", f => Ui.Answer(f, "OK")));
+                Assert.Equal(new[] { "You do not have Team System installed on your system." }, host.Messages);
+            }
+        }
+
         [Theory]
         [InlineData("TeamSystemControl2012", "11.0", "9.0")]
         [InlineData("TeamSystemControl2008", "9.0", "8.0")]
