@@ -291,8 +291,9 @@ namespace TeamSystemOutput
 		
 		private void ItemListViewLeave(object sender, EventArgs e)
 		{
-			//  Disable the update button if no attempt has been made to click on it
-			if (!m_UpdateButton.Focused) {
+			//  Disable the update button if no attempt has been made to click on it (Mono makes it
+			//  the active control before it has the focus)
+			if (!m_UpdateButton.Focused & ActiveControl != m_UpdateButton) {
 				m_UpdateButton.Enabled = false;
 			}
 		}

@@ -280,8 +280,9 @@ namespace TeamSystemOutput
         private void ItemListViewLeave(object sender, EventArgs e)
         {
             // Update stays enabled when focus moves to it, so a click on Update that takes focus
-            // from the list still goes through.
-            if (!this.m_UpdateButton.Focused)
+            // from the list still goes through. Mono makes it the active control before it has the
+            // focus.
+            if (!this.m_UpdateButton.Focused && this.ActiveControl != this.m_UpdateButton)
             {
                 this.m_UpdateButton.Enabled = false;
             }
