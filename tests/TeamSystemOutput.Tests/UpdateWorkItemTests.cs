@@ -31,13 +31,14 @@ namespace TeamSystemOutput.Tests
                 host.File("Bug", "Login fails");
                 host.File("Bug", "It's slow on login");
                 host.File("Task", "Login page");
+                host.WriteSettings(true, "Demo", "Bug");
                 host.Start();
                 string folder = Path.Combine(host.Server, "Demo", "Bug", "1");
                 host.Run(() => host.Output.SelectOutputMenuItem("1"),
                     new Step("EditExisting", f =>
                     {
-                        f.Choose("m_ProjectCombo", "Demo");
-                        f.Choose("m_WITCombo", "Bug");
+                        Assert.Equal("Demo", f.Find<ComboBox>("m_ProjectCombo").Text);
+                        Assert.Equal("Bug", f.Find<ComboBox>("m_WITCombo").Text);
                         ListView list = f.Find<ListView>("m_ItemListView");
 
                         Search(f, "1 login");
