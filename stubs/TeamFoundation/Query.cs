@@ -2,7 +2,6 @@
 // fields of a work item.
 using System;
 using System.Collections.Generic;
-using System.Text;
 
 namespace Microsoft.TeamFoundation.WorkItemTracking.Common
 {
@@ -149,7 +148,7 @@ namespace Microsoft.TeamFoundation.WorkItemTracking.Common
                     i++;
                     continue;
                 }
-                if (c == '(' || c == ')' || c == '=' || c == ',')
+                if (c == '(' || c == ')' || c == '=')
                 {
                     i++;
                 }
@@ -181,7 +180,7 @@ namespace Microsoft.TeamFoundation.WorkItemTracking.Common
                 }
                 else
                 {
-                    while (i < wiql.Length && !char.IsWhiteSpace(wiql[i]) && "()=,['".IndexOf(wiql[i]) < 0)
+                    while (i < wiql.Length && !char.IsWhiteSpace(wiql[i]) && "()=['".IndexOf(wiql[i]) < 0)
                     {
                         i++;
                     }
