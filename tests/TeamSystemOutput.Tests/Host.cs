@@ -153,7 +153,7 @@ namespace TeamSystemOutput.Tests
                         failure = failure ?? new Exception(Name(form) + " was left open");
                         form.Hide();
                     }
-                    if (form == null || queue.Count == 0 || Name(form) != queue.Peek().Form)
+                    if (form == null || queue.Count == 0 || Name(form) != queue.Peek().Form || InMessageBox(queue.Peek()))
                     {
                         return;
                     }
@@ -194,6 +194,14 @@ namespace TeamSystemOutput.Tests
                 throw new Exception("A step failed", failure);
             }
             Assert.True(queue.Count == 0, "Steps not reached: " + string.Join(", ", queue.Select(s => s.Form)));
+        }
+
+        /// <summary>
+        /// True while an answered message box has not yet returned, for a step on another form.
+        /// </summary>
+        static bool InMessageBox(Step step)
+        {
+            return step.Form != "MessageBox" && new System.Diagnostics.StackTrace().GetFrames().Any(f => f.GetMethod().DeclaringType == typeof(MessageBox));
         }
 
         static IEnumerable<Form> Forms()
