@@ -77,17 +77,21 @@ namespace TeamSystemOutput.Tests
         public object Control { get { return Field(Output, "m_teamSystemObject"); } }
 
         /// <summary>
-        /// A static member of WIConfig (or another type) in the control COutput loaded.
+        /// A static setting of WIConfig in the control COutput loaded.
         /// </summary>
-        public object Config(string name, string type = "WIConfig")
+        PropertyInfo ConfigProperty(string name)
         {
-            PropertyInfo p = Control.GetType().Assembly.GetType("TeamSystemOutput." + type).GetProperty(name, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
-            return p.GetValue(null, null);
+            return Control.GetType().Assembly.GetType("TeamSystemOutput.WIConfig").GetProperty(name, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+        }
+
+        public object Config(string name)
+        {
+            return ConfigProperty(name).GetValue(null, null);
         }
 
         public void SetConfig(string name, object value)
         {
-            Control.GetType().Assembly.GetType("TeamSystemOutput.WIConfig").GetProperty(name, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).SetValue(null, value, null);
+            ConfigProperty(name).SetValue(null, value, null);
         }
 
         public object Call(string method, params object[] args)
