@@ -53,9 +53,7 @@ namespace Microsoft.TeamFoundation.WorkItemTracking.Client
             get
             {
                 TeamFoundationServer.Authenticate();
-                return new ProjectCollection(Directory.GetDirectories(TeamFoundationServer.Folder)
-                    .OrderBy(d => d, StringComparer.Ordinal)
-                    .Select(d => new Project(this, d)).ToList());
+                return new ProjectCollection(Subfolders(TeamFoundationServer.Folder).Select(d => new Project(this, d)).ToList());
             }
         }
 
@@ -73,6 +71,14 @@ namespace Microsoft.TeamFoundation.WorkItemTracking.Client
         {
             WiqlCondition condition = new WiqlCondition(wiql);
             return new WorkItemCollection(AllItems().Where(wi => condition.Matches(wi.FieldValue)).ToList());
+        }
+
+        /// <summary>
+        /// The subfolders, which are the server's projects or a project's types, in name order.
+        /// </summary>
+        internal static IEnumerable<string> Subfolders(string folder)
+        {
+            return Directory.GetDirectories(folder).OrderBy(d => d, StringComparer.Ordinal);
         }
 
         internal int NextId()
@@ -120,9 +126,7 @@ namespace Microsoft.TeamFoundation.WorkItemTracking.Client
         {
             get
             {
-                return new WorkItemTypeCollection(Directory.GetDirectories(Folder)
-                    .OrderBy(d => d, StringComparer.Ordinal)
-                    .Select(d => new WorkItemType(this, d)).ToList());
+                return new WorkItemTypeCollection(WorkItemStore.Subfolders(Folder).Select(d => new WorkItemType(this, d)).ToList());
             }
         }
     }
