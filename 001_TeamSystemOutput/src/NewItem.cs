@@ -66,9 +66,8 @@ namespace TeamSystemOutput
 		}
 
 		/// <summary>
-		/// Setting DialogResult to None cancels the close that the OK button's DialogResult would
-		/// otherwise cause, so an incomplete choice leaves the dialog open. The "(Optional)"
-		/// placeholder text is stored as it stands.
+		/// The dialog is given DialogResult OK only once the choice is complete, so an incomplete
+		/// choice leaves it open. The "(Optional)" placeholder text is stored as it stands.
 		/// </summary>
 		private void CreateBtnClick(object sender, EventArgs e)
 		{
@@ -77,13 +76,13 @@ namespace TeamSystemOutput
 
 			if ( !WIConfig.ValidateConfig(m_ServerCombo, m_ProjectCombo, m_WITCombo))
 			{
-				this.DialogResult = DialogResult.None;
 				return;
 			}
 			
 			// The checkbox means "do not display", so the saved prompt flag is its inverse.
 			WIConfig.mp_PromptAlways = !m_ShowPromptCheckBox.Checked;
 			WIConfig.WriteXML();
+			this.DialogResult = DialogResult.OK;
 		}
 
 		private void HelpBtnClick(object sender, EventArgs e)
@@ -278,7 +277,6 @@ namespace TeamSystemOutput
 			//
 			// m_CreateButton
 			//
-			this.m_CreateButton.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.m_CreateButton.Location = new System.Drawing.Point(82, 265);
 			this.m_CreateButton.Name = "m_CreateButton";
 			this.m_CreateButton.Size = new System.Drawing.Size(75, 23);

@@ -73,7 +73,6 @@ namespace TeamSystemOutput
             //
             // m_OkButton
             //
-            this.m_OkButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.m_OkButton.Location = new System.Drawing.Point(21, 174);
             this.m_OkButton.Name = "m_OkButton";
             this.m_OkButton.Size = new System.Drawing.Size(75, 23);
@@ -218,12 +217,12 @@ namespace TeamSystemOutput
         {
             if (WIConfig.ValidateConfig(m_ServerCombo, m_ProjectCombo, m_WITCombo) == false)
             {
-                DialogResult = DialogResult.None;
                 return;
             }
 
             WIConfig.mp_PromptAlways = m_ShowPromptCheckBox.Checked;
             WIConfig.WriteXML();
+            DialogResult = DialogResult.OK;
         }
 
         private void HelpButtonClick(object sender, EventArgs e)

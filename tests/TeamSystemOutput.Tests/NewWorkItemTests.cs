@@ -19,6 +19,7 @@ namespace TeamSystemOutput.Tests
             {
                 host.Start();
                 string bug = Path.Combine(host.Server, "Demo", "Task");
+                Form dialog = null;
                 host.Run(() => host.Output.SelectOutputMenuItem("0"),
                     new Step("NewItem", f =>
                     {
@@ -26,11 +27,20 @@ namespace TeamSystemOutput.Tests
                         Assert.Equal(new[] { "Demo" }, f.Items("m_ProjectCombo"));
                         Assert.Equal("(Optional)", f.Find<TextBox>("m_FileNameTxtBox").Text);
                         Assert.Equal("(Optional)", f.Find<TextBox>("m_CommentsTxtBox").Text);
+                        dialog = f;
                         if (version == "9.0")
                         {
                             f.Press("m_CreateButton");
+                        }
+                    }),
+                    new Step("NewItem", f =>
+                    {
+                        // Create with a list left empty: the same dialog is still open, the list marked.
+                        Assert.Same(dialog, f);
+                        Assert.True(f.Visible);
+                        if (version == "9.0")
+                        {
                             Assert.Equal(Color.LightYellow, f.Find<ComboBox>("m_ProjectCombo").BackColor);
-                            Assert.True(f.Visible);
                         }
                         f.Choose("m_ProjectCombo", "Demo");
                         f.Choose("m_WITCombo", "Task");

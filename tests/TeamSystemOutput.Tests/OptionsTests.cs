@@ -14,6 +14,7 @@ namespace TeamSystemOutput.Tests
             using (Host host = new Host(version))
             {
                 host.Start();
+                Form dialog = null;
                 host.Run(() =>
                     {
                         if (fromMenu)
@@ -28,9 +29,19 @@ namespace TeamSystemOutput.Tests
                     new Step("Options", f =>
                     {
                         Assert.True(f.Find<CheckBox>("m_ShowPromptCheckBox").Checked);
+                        dialog = f;
                         if (version == "9.0")
                         {
                             f.Press("m_OkButton");
+                        }
+                    }),
+                    new Step("Options", f =>
+                    {
+                        // OK with a list left empty: the same dialog is still open, the list marked.
+                        Assert.Same(dialog, f);
+                        Assert.True(f.Visible);
+                        if (version == "9.0")
+                        {
                             Assert.Equal(Color.LightYellow, f.Find<ComboBox>("m_ProjectCombo").BackColor);
                             f.Choose("m_ProjectCombo", "Demo");
                         }
