@@ -25,8 +25,7 @@ namespace TeamSystemOutput
         /// <value>Path</value>
         public string BaseDirectory
         {
-            // The getter reads from the wrapped domain, but the setter always changes
-            // AppDomain.CurrentDomain, whatever domain was passed in.
+            // The getter reads from the wrapped domain, and the setter changes that domain.
             get
             {
                 return _ad.BaseDirectory;
@@ -39,13 +38,13 @@ namespace TeamSystemOutput
                 // its own AppDomainSetup, and changing that changes BaseDirectory.
                 if (Type.GetType("Mono.Runtime") != null)
                 {
-                    AppDomainSetup monoSetup = (AppDomainSetup)GetInstanceProperty(AppDomain.CurrentDomain, "SetupInformationNoCopy");
+                    AppDomainSetup monoSetup = (AppDomainSetup)GetInstanceProperty(_ad, "SetupInformationNoCopy");
                     SetInstanceProperty(monoSetup, "ApplicationBase", value);
                     return;
                 }
 
                 // Get a pointer
-                IntPtr ctxInternal = (IntPtr)CallInstanceMethod(AppDomain.CurrentDomain, "GetFusionContext", new object[] { });
+                IntPtr ctxInternal = (IntPtr)CallInstanceMethod(_ad, "GetFusionContext", new object[] { });
 
                 // You can't create an AppDomainSetup from scratch so access the CLR's internal object
                 object ContextKey = GetStaticProperty(typeof(AppDomainSetup), "ApplicationBaseKey");
@@ -53,7 +52,7 @@ namespace TeamSystemOutput
                 CallStaticMethod(typeof(AppDomainSetup), "UpdateContextProperty", ctxInternal, ContextKey, value);
 
                 // Update the AppDomainSetup's cached copy of the FusionStore
-                AppDomainSetup ads = (AppDomainSetup)ReadInstanceField(AppDomain.CurrentDomain, "_FusionStore");
+                AppDomainSetup ads = (AppDomainSetup)ReadInstanceField(_ad, "_FusionStore");
                 SetInstanceProperty(ads, "ApplicationBase", value);
                 // The backing field is written too, so readers of the field see the same path as
                 // readers of the property.

@@ -118,9 +118,9 @@ namespace TeamSystemOutput
 				//  Flag to determine if a work item ID matches one of the search keywords
 				bool bMatch = false;
 				
-				//  ListView item index position
-				int index = 0;
+				//  ListView item index position, and the item whose ID matched a keyword
 				int itemIndex = 0;
+				ListViewItem matchItem = null;
 				
 				//  Check if there were returned results
 				if (workItems.Count > 0) {
@@ -139,10 +139,9 @@ namespace TeamSystemOutput
 							// works.
 							if (wi.Id.ToString() == keywords[j].ToString()) {
 								bMatch = true;
-								itemIndex = index;
+								matchItem = items;
 							}
 						}
-						index += 1;
 					}
 				
 				} else {
@@ -151,8 +150,12 @@ namespace TeamSystemOutput
 				
 				// itemIndex stays 0 unless an ID matched a keyword, so a single result is
 				// preselected even without a match. If several IDs match, the last match wins. For
-				// example, the search "12 40" returning items 12, 33 and 40 selects row 2, the row
-				// for item 40.
+				// example, the search "12 40" returning items 12, 33 and 40 selects the row for
+				// item 40. A list sorted by a column puts each row in its sorted place, so the row
+				// is taken from the item once all are in.
+				if (bMatch) {
+					itemIndex = matchItem.Index;
+				}
 				if (bMatch | (workItems.Count == 1)) {
 					m_ItemListView.Items[itemIndex].Selected = true;
 					m_ItemListView.Items[itemIndex].Focused = true;
@@ -191,7 +194,7 @@ namespace TeamSystemOutput
 		/// ParseKeywords, so they are not escaped again here. For "login 42" in project P of type T
 		/// the result is: SELECT [System.Id] FROM workitems Where ([System.TeamProject] = 'P' AND
 		/// [System.WorkItemType] = 'T' AND ([System.Title] contains 'login' OR [System.Title]
-		/// contains '42' OR [System.Id] = 42))
+		/// contains '42' OR [System.Id] = 42 ))
 		/// </summary>
 		private string BuildQuery(string searchWord, string strServer, string strProject, string strWIT)
 		{
@@ -220,7 +223,7 @@ namespace TeamSystemOutput
 				// The ID clause is added only when int.TryParse succeeds, so only a plain integer
 				// is put into the query unquoted.
 				if (int.TryParse(keywords[i].ToString(), out intNum)) {
-					strQry += "OR [System.Id] = " + keywords[i].ToString();
+					strQry += "OR [System.Id] = " + keywords[i].ToString() + " ";
 				}
 			}
 			
@@ -231,9 +234,9 @@ namespace TeamSystemOutput
 		}
 		
 		/// <summary>
-		/// Splits on every single space, so repeated spaces give empty entries. For example, "a  b"
-		/// gives "a", "" and "b". The caller trims the input first, so there is never a leading or
-		/// trailing empty entry. The list always holds at least one entry.
+		/// Splits on spaces; repeated spaces give no empty entries. For example, "a  b" gives "a"
+		/// and "b". The caller trims the input first, so there is never a leading or trailing
+		/// empty entry. The list always holds at least one entry.
 		/// </summary>
 		private ArrayList ParseKeywords(string searchWord)
 		{
@@ -245,7 +248,9 @@ namespace TeamSystemOutput
 			int wordStart = 0;
 			for (int i = 0; i <= escapedQuery.Length - 1; i++) {
 				if (escapedQuery[i] == ' ') {
-					keywords.Add(escapedQuery.Substring(wordStart, i - wordStart));
+					if (i > wordStart) {
+						keywords.Add(escapedQuery.Substring(wordStart, i - wordStart));
+					}
 					wordStart = i + 1;
 				}
 			}

@@ -67,8 +67,8 @@ namespace TeamSystemOutput
         }
         public static void SetInfoText(WorkItemInformationBar infobar, string text)
         {
-            // text must not be null, because Trim is called before the null check below.
-            infobar.Text = text.Trim();
+            // A null text counts as empty.
+            infobar.Text = (text ?? string.Empty).Trim();
             infobar.Icon = Microsoft.TeamFoundation.Client.InformationBar.IconType.None;
             // Processes pending window messages so the new text appears before a long call blocks
             // the UI thread.

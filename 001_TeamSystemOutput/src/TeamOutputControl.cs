@@ -88,8 +88,10 @@ namespace TeamSystemOutput
         {
             WIConfig.mp_TFS = TeamFoundationServerFactory.GetServer(WIConfig.mp_strServer);
 			WIConfig.mp_Store = (WorkItemStore)WIConfig.mp_TFS.GetService(typeof(WorkItemStore));
-            // If no project matches mp_strProject, mp_ProjectDB keeps its earlier value, and the
-            // loop below reads that value (or fails if it is null).
+            // A project or item type from an earlier connect must not stand in for a saved name
+            // that no longer matches; then false is returned.
+            WIConfig.mp_ProjectDB = null;
+            WIConfig.mp_WIT = null;
             foreach (Project p in WIConfig.mp_Store.Projects)
             {
 				if (p.Name == WIConfig.mp_strProject)
@@ -97,6 +99,10 @@ namespace TeamSystemOutput
                     WIConfig.mp_ProjectDB = p;
                     break;
 				}
+            }
+            if (WIConfig.mp_ProjectDB == null)
+            {
+                return false;
             }
             foreach (WorkItemType wit in WIConfig.mp_ProjectDB.WorkItemTypes)
             {
@@ -108,9 +114,8 @@ namespace TeamSystemOutput
             }
             
 
-            // This returns true whenever no exception is thrown, even if no project or item type
-            // matched.
-            return true;
+            // True only when both the project and the item type matched.
+            return WIConfig.mp_WIT != null;
         }
 
         public void Options(string packageDirectory)

@@ -53,8 +53,8 @@ namespace TeamSystemOutput
             }
         }
         /// <summary>
-        /// Replaces any earlier form control with a new one bound to wi. Each call also subscribes
-        /// WiOnFieldChanged to wi again.
+        /// Replaces any earlier form control, which is disposed, with a new one bound to wi.
+        /// WiOnFieldChanged is subscribed to wi once, however often wi is shown.
         /// </summary>
         public void ShowWorkItem(WorkItem wi)
         {
@@ -67,9 +67,13 @@ namespace TeamSystemOutput
                 wifc.Item = wi;
                 wifc.ReadOnly = false;
                 if (this.m_wifc != null)
+                {
                     this.m_pnlForm.Controls.Remove(m_wifc);
+                    m_wifc.Dispose();
+                }
                 m_wifc = wifc;
                 m_pnlForm.Controls.Add(m_wifc);
+                wi.FieldChanged -= WiOnFieldChanged;
                 wi.FieldChanged += WiOnFieldChanged;
                 Global.SetInfoText(m_info, string.Empty);
                 
@@ -191,6 +195,7 @@ namespace TeamSystemOutput
             {
                 //Visual Studio 2008
                 Installed = "9.0";
+                StudioKey.Close();
             }
 
             StudioKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(
@@ -200,18 +205,28 @@ namespace TeamSystemOutput
                 //Visual Studio 2005
                 if (Installed.Equals(""))
                     Installed = "8.0";
+                StudioKey.Close();
             }
 
             // When neither key exists, Installed stays empty and the base VisualStudio key is
-            // opened. If InstallDir is missing there, or the key is null, the next line fails
-            // outside the try block.
+            // opened. If that key or its InstallDir is missing, the base directory is left as it
+            // is.
             StudioKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\VisualStudio\\" + Installed);
-            string path = StudioKey.GetValue("InstallDir") + "PrivateAssemblies\\";
+            object installDir = null;
+            if (StudioKey != null)
+            {
+                installDir = StudioKey.GetValue("InstallDir");
+                StudioKey.Close();
+            }
+            string path = installDir + "PrivateAssemblies\\";
 
             AppDomainUpdater domain = new AppDomainUpdater(AppDomain.CurrentDomain);
             // Points the current AppDomain's base directory at the PrivateAssemblies folder under
             // InstallDir, so assemblies can be loaded from there.
-            domain.BaseDirectory = path;
+            if (installDir != null)
+            {
+                domain.BaseDirectory = path;
+            }
 
             WorkItemViewer form = null;
 
@@ -232,6 +247,8 @@ namespace TeamSystemOutput
                 if (bModal)
                 {
                     form.ShowDialog();
+                    // A form closed after ShowDialog is hidden, not disposed.
+                    form.Dispose();
                 }
                 else
                 {
@@ -346,6 +363,14 @@ namespace TeamSystemOutput
                     DialogResult result = MessageBox.Show(string.Format("Do you want to save changes to {0}?", this.Title), "Save changes", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                     if (result == DialogResult.Yes)
                     {
+                        // Edits made since ShowEdit are saved as well. If they cannot be, the
+                        // window stays open with the reason in the info bar.
+                        SaveButtonClick(null, null);
+                        if (this.IsDirty)
+                        {
+                            e.Cancel = true;
+                            return;
+                        }
                         this.SetSize();
                         this.DialogResult = DialogResult.OK;
                             

@@ -84,6 +84,7 @@ namespace TeamSystemOutput
             }
             
             String[] valueNames = serverKey.GetValueNames();
+            serverKey.Close();
 
             // With exactly one registered server it is selected at once, whatever name the
             // settings file saved.
@@ -140,8 +141,8 @@ namespace TeamSystemOutput
             ICredentialsProvider credProvider = new UICredentialsProvider();
             try
             {
-                // If GetServer throws, m_tfs keeps its earlier value (null on first use), and the
-                // Authenticate and GetService calls below then run against that value.
+                // If GetServer or Authenticate throws, the project list stays empty, so no
+                // earlier server's projects are listed for this one.
                 m_tfs = TeamFoundationServerFactory.GetServer(projCollectionUri, credProvider);
 
             }
@@ -149,6 +150,7 @@ namespace TeamSystemOutput
             {
                 MessageBox.Show("Please select a valid Team Foundation Server in Team Explorer");
                 MessageBox.Show(ex.Message);
+                return;
             }
             
             try
@@ -158,6 +160,7 @@ namespace TeamSystemOutput
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                return;
             }
             
             // This store is also the one that ValidateWorkItem later reads through mp_Store.
@@ -245,7 +248,7 @@ namespace TeamSystemOutput
                 if (serverCombo.Text == "")
                 {
                     serverCombo.BackColor = Color.LightYellow;
-                    witCombo.Focus();
+                    serverCombo.Focus();
                     witCombo.DroppedDown = false;
                     projectCombo.DroppedDown = false;
                     serverCombo.DroppedDown = true;
@@ -315,14 +318,14 @@ namespace TeamSystemOutput
 
         /// <summary>
         /// The ID must parse as an integer, or Convert.ToInt32 throws. A match needs AreaPath to
-        /// equal the given string exactly.
+        /// be the given project or one of its sub-areas, such as "Project\UI".
         /// </summary>
         public static bool ValidateWorkItem(String strWorkItemId, String strProject)
         {
             //Get the work item of the ID given
             WorkItem item = WIConfig.mp_Store.GetWorkItem(Convert.ToInt32(strWorkItemId));
 
-            if (item.AreaPath != strProject)
+            if (item.AreaPath != strProject && !item.AreaPath.StartsWith(strProject + "\\"))
                 return false;
 
             return true;

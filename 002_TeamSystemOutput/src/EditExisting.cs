@@ -146,7 +146,7 @@ namespace TeamSystemOutput
             ArrayList keywords = this.ParseKeywords(searchWord);
             bool bKeyworkd = false;
             int iScrollPosition = 0;
-            int count = 0;
+            ListViewItem matchItem = null;
 
             // add results to screen
             if (witCollection.Count > 0)
@@ -165,13 +165,9 @@ namespace TeamSystemOutput
                         if (item.Id.ToString() == word.ToString())
                         {
                             bKeyworkd = true;
-                            // count is the row index of this item, because rows are added in the
-                            // order the query returns them.
-                            iScrollPosition = count;
+                            matchItem = listViewItem;
                         }
                     }
-
-                    count++;
                 }
             }
             else
@@ -181,7 +177,10 @@ namespace TeamSystemOutput
 
             // A row is selected when a keyword equals a listed Id, or when exactly one item came
             // back. With several Id matches, the last matching row wins. An empty result skips
-            // this, so the placeholder rows are never selected.
+            // this, so the placeholder rows are never selected. A list sorted by a column puts
+            // each row in its sorted place, so the row is taken from the item once all are in.
+            if (bKeyworkd)
+                iScrollPosition = matchItem.Index;
             if (bKeyworkd || witCollection.Count == 1)
             {
                 this.m_ItemListView.Items[iScrollPosition].Selected = true;
@@ -240,7 +239,7 @@ namespace TeamSystemOutput
                 int num;
                 if (int.TryParse(word.ToString(), out num))
                 {
-                    query += "OR [System.Id] = " + word;
+                    query += "OR [System.Id] = " + word + " ";
                 }
             }
 
@@ -249,9 +248,8 @@ namespace TeamSystemOutput
         }
 
         /// <summary>
-        /// Splits on each single space and doubles single quotes. "it's  bad" gives "it''s", "",
-        /// "bad": two spaces in a row give an empty keyword. Input with no spaces gives one
-        /// keyword.
+        /// Splits on spaces and doubles single quotes. "it's  bad" gives "it''s", "bad": two
+        /// spaces in a row give no empty keyword. Input with no spaces gives one keyword.
         /// </summary>
         private ArrayList ParseKeywords(string searchWord)
         {
@@ -263,7 +261,8 @@ namespace TeamSystemOutput
             {
                 if (s1[index] == ' ')
                 {
-                    keywords.Add(s1.Substring(startMarker, index - startMarker));
+                    if (index > startMarker)
+                        keywords.Add(s1.Substring(startMarker, index - startMarker));
                     startMarker = index + 1;
                 }
             }

@@ -81,7 +81,7 @@ namespace TeamSystemOutput
 
         public static void SetInfoText(WorkItemInformationBar infobar, string text)
         {
-            infobar.Text = text.Trim();
+            infobar.Text = (text ?? string.Empty).Trim();
             infobar.Icon = InformationBar.IconType.NoIcon;
 
             // Pumps pending messages so the new text is painted before any long-running work that

@@ -57,14 +57,16 @@ namespace TeamSystemOutput
         }
 
         /// <summary>
-        /// Resolves the saved server, project and work item type names into live objects. If no
-        /// project matches, mp_ProjectDB keeps its previous value, and that is null on first use,
-        /// which makes the type loop throw; an unmatched type likewise leaves mp_WIT as before.
+        /// Resolves the saved server, project and work item type names into live objects. Returns
+        /// false when the saved project or type no longer matches; an object from an earlier
+        /// connect never stands in for it.
         /// </summary>
         public bool Connect()
         {
             WIConfig.mp_TFS = TeamFoundationServerFactory.GetServer(WIConfig.mp_strServer);
             WIConfig.mp_Store = (WorkItemStore)WIConfig.mp_TFS.GetService(typeof(WorkItemStore));
+            WIConfig.mp_ProjectDB = null;
+            WIConfig.mp_WIT = null;
 
             //Determining Team Project
             foreach (Project p in WIConfig.mp_Store.Projects)
@@ -75,6 +77,8 @@ namespace TeamSystemOutput
                     break;
                 }
             }
+            if (WIConfig.mp_ProjectDB == null)
+                return false;
 
             //Determining Work Item type
             foreach (WorkItemType wi in WIConfig.mp_ProjectDB.WorkItemTypes)
@@ -86,7 +90,7 @@ namespace TeamSystemOutput
                 }
             }
 
-            return true;
+            return WIConfig.mp_WIT != null;
         }
 
         public void Options(string packageDirectory)
@@ -197,8 +201,7 @@ namespace TeamSystemOutput
             else
             {
                 // With prompting turned off, the saved server, project and type are used directly;
-                // Connect always returns true, so this branch always sets the default comment and
-                // name.
+                // when one of them no longer matches, Connect returns false and nothing is made.
                 if (Connect())
                 {
                     // Default comments when going with no prompt
@@ -271,10 +274,13 @@ namespace TeamSystemOutput
                             // order GetValueNames returns them; a collection key with no values
                             // would make valNames[0] throw.
                             serverUris.Add((string)rkInstance.GetValue(valNames[0]));
+                            rkInstance.Close();
                         }
                     }
+                    rkInstances.Close();
                 }
             }
+            rkTeamFoundationInstances.Close();
             return serverUris;
         }
     }
@@ -320,6 +326,7 @@ namespace TeamSystemOutput
                 int stringWidth = (int)(g.MeasureString(serverUris[i], font).Width + 0.5);
                 serverDropDownWidth = Math.Max(stringWidth, serverDropDownWidth);
             }
+            g.Dispose();
             serverCombo.SelectedIndex = iSel;
             serverCombo.DropDownWidth = serverDropDownWidth;
 
@@ -350,6 +357,7 @@ namespace TeamSystemOutput
             {
                 MessageBox.Show("Please select a valid Team Foundation Server in Team Explorer");
                 MessageBox.Show(e.Message);
+                return;
             }
 
             try
@@ -359,10 +367,11 @@ namespace TeamSystemOutput
             catch (Exception e)
             {
                 MessageBox.Show(e.Message);
+                return;
             }
 
-            // Runs even when connecting or authenticating failed above; in that case mp_TFS may be
-            // null or from an earlier server.
+            // Reached only when connecting and authenticating worked, so the projects listed are
+            // those of the selected server.
             mp_Store = (WorkItemStore)mp_TFS.GetService(typeof(WorkItemStore));
 
             int iSelIndex = 0;
@@ -380,9 +389,9 @@ namespace TeamSystemOutput
                 projCount++;
             }
 
-            // Setting SelectedIndex here throws when the store has no projects, since the list is
-            // then empty and the index stays 0.
-            projectCombo.SelectedIndex = iSelIndex;
+            // A server without projects leaves the list empty, with nothing to select.
+            if (projCount > 0)
+                projectCombo.SelectedIndex = iSelIndex;
         }
 
         public static void PopulateWorkItemTypes(ComboBox projectCombo, ComboBox witCombo)
@@ -430,7 +439,7 @@ namespace TeamSystemOutput
                 if (serverCombo.Text == "")
                 {
                     serverCombo.BackColor = Color.LightYellow;
-                    witCombo.Focus();
+                    serverCombo.Focus();
                     witCombo.DroppedDown = false;
                     projectCombo.DroppedDown = false;
                     serverCombo.DroppedDown = true;

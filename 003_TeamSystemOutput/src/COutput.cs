@@ -151,6 +151,11 @@ namespace TeamSystemOutput
 		[ComVisible(true)]
 		public void ShowPackageOptionsUI()
 		{
+			// Nothing was loaded when no Team System was found; the user has been told so.
+			if (m_teamSystemType == null)
+			{
+				return;
+			}
 			ChoiceOptions();
 		}
 		//---------------------------------------------------------------------
@@ -177,6 +182,11 @@ namespace TeamSystemOutput
 		[ComVisible(true)]
 		public void SelectOutputMenuItem(string id)
 		{
+			// Nothing was loaded when no Team System was found; the user has been told so.
+			if (m_teamSystemType == null)
+			{
+				return;
+			}
 			// update the settings stored in the DLLs XML.
 			// This ensures that changes made in one capture
 			// are send to attachment.  (Snagit norm is to not 
@@ -198,6 +208,11 @@ namespace TeamSystemOutput
 		[ComVisible(true)]
 		public void Output()
 		{
+			// Nothing was loaded when no Team System was found; the user has been told so.
+			if (m_teamSystemType == null)
+			{
+				return;
+			}
 			// update the settings stored in the DLLs XML.
 			// This ensures that changes made in one capture
 			// are send to attachment.  (Snagit norm is to not 
@@ -227,8 +242,7 @@ namespace TeamSystemOutput
 
 			Assembly dll;
 			// When no version was detected in InitializeComponent, nothing is loaded and
-			// m_teamSystemType stays null, so the SettingsXmlPath call below and every later menu
-			// action depend on this branch having run.
+			// m_teamSystemType stays null; the menu actions then do nothing.
 			if (m_teamSystemVersion != "")
 			{
 				// The package directory must already end in a path separator, since the file name
@@ -237,10 +251,10 @@ namespace TeamSystemOutput
 				dll = Assembly.LoadFile(m_dirPackage + m_teamSystemVersion + ".dll");
 				m_teamSystemType = dll.GetType("TeamSystemOutput." + m_teamSystemVersion);
 				m_teamSystemObject = Activator.CreateInstance(m_teamSystemType);
-			}
 
-			m_teamSystemType.InvokeMember("SettingsXmlPath", System.Reflection.BindingFlags.SetProperty,
-				null, m_teamSystemObject, new object[] {m_dirPrefs});
+				m_teamSystemType.InvokeMember("SettingsXmlPath", System.Reflection.BindingFlags.SetProperty,
+					null, m_teamSystemObject, new object[] {m_dirPrefs});
+			}
 		}
 		#endregion
 

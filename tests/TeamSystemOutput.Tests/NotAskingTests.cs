@@ -17,9 +17,15 @@ namespace TeamSystemOutput.Tests
             {
                 host.WriteSettings(false, "Demo", "Task");
                 host.Start();
+                string package = System.AppDomain.CurrentDomain.BaseDirectory;
                 host.Run(() => host.Output.Output(),
                     new Step("WorkItemViewer", f =>
                     {
+                        if (version == "11.0")
+                        {
+                            // No Team Explorer 8.0 or 9.0 install folder: the base directory stays.
+                            Assert.Equal(package, System.AppDomain.CurrentDomain.BaseDirectory);
+                        }
                         WorkItem item = ((WorkItemFormControl)Host.Field(f, "m_wifc")).Item;
                         Assert.Equal("Task <new> *", f.Text);
                         Assert.Equal("SNAG1.png", item.Attachments[0].Name);
@@ -34,6 +40,12 @@ namespace TeamSystemOutput.Tests
                         f.Press("btnClose");
                     }));
                 Assert.True(File.Exists(Path.Combine(host.Server, "Demo", "Task", "1", "SNAG1.png")));
+
+                // A saved project or type that is gone: no viewer opens, and the earlier one is not used.
+                host.WriteSettings(false, "Gone", "Task");
+                host.Run(() => host.Output.Output());
+                host.WriteSettings(false, "Demo", "Gone");
+                host.Run(() => host.Output.Output());
             }
         }
     }

@@ -1,5 +1,8 @@
+using System;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
 
 namespace TeamSystemOutput.Tests
@@ -53,6 +56,60 @@ namespace TeamSystemOutput.Tests
                 Assert.Contains("<TF_Project name=\"Demo\" />", host.Settings);
                 Assert.Contains("<TF_WorkItemType name=\"Task\" />", host.Settings);
                 Assert.Contains("<TF_Prompt name=\"False\" />", host.Settings);
+            }
+        }
+
+        /// <summary>
+        /// A server that can't be had (an address that is not one, or gone) lists no projects,
+        /// not those of the server chosen before; so does one without projects.
+        /// </summary>
+        [Theory]
+        [InlineData("9.0")]
+        [InlineData("11.0")]
+        public void ListsNoProjectsForAServerThatCannotBeReachedOrHasNone(string version)
+        {
+            using (Host host = new Host(version))
+            {
+                string invalid = "http://tfs.invalid:8080/tfs";
+                string gone = new Uri(Path.Combine(host.Root, "gone")).AbsoluteUri;
+                string empty = new Uri(Directory.CreateDirectory(Path.Combine(host.Root, "empty")).FullName).AbsoluteUri;
+                string[] servers = { invalid, gone, empty };
+                for (int i = 0; i < servers.Length; i++)
+                {
+                    string server = servers[i];
+                    if (version == "11.0")
+                    {
+                        Registry.CurrentUser.CreateSubKey("Software\\Microsoft\\VisualStudio\\11.0\\TeamFoundation\\Instances\\localhost\\Collections\\other" + i).SetValue("Uri", server);
+                    }
+                    else
+                    {
+                        Registry.CurrentUser.CreateSubKey("Software\\Microsoft\\VisualStudio\\9.0\\TeamFoundation\\Servers").SetValue(server, server);
+                    }
+                }
+                host.WriteSettings(true);
+                host.Start();
+                host.Run(() => host.Output.SelectOutputMenuItem("2"),
+                    new Step("Options", f =>
+                    {
+                        Assert.Equal(new[] { "Demo" }, f.Items("m_ProjectCombo"));
+                        f.Choose("m_ServerCombo", invalid);
+                    }),
+                    new Step("MessageBox", f => Ui.Answer(f, "OK")),
+                    new Step("MessageBox", f => Ui.Answer(f, "OK")),
+                    new Step("Options", f =>
+                    {
+                        Assert.Empty(f.Items("m_ProjectCombo"));
+                        f.Choose("m_ServerCombo", gone);
+                    }),
+                    new Step("MessageBox", f => Ui.Answer(f, "OK")),
+                    new Step("Options", f =>
+                    {
+                        Assert.Empty(f.Items("m_ProjectCombo"));
+                        f.Choose("m_ServerCombo", empty);
+                        Assert.Empty(f.Items("m_ProjectCombo"));
+                        f.Press("m_CancelButton");
+                    }));
+                Assert.Contains("Please select a valid Team Foundation Server in Team Explorer", host.Messages);
             }
         }
     }

@@ -1,17 +1,24 @@
-using System.Drawing;
-using SNAGITLib;
 using Xunit;
 
 namespace TeamSystemOutput.Tests
 {
     public class StartTests
     {
+        /// <summary>
+        /// Nothing is loaded then, and the menu actions do nothing.
+        /// </summary>
         [Fact]
         public void SaysSoWhenNoTeamExplorerIsInstalled()
         {
             using (Host host = new Host())
             {
-                host.Run(() => new COutput().InitializeComponent(new CaptureHost(new Bitmap(8, 8), snagImageFileType.snagImageFileTypePng), null, componentInitializeType.componentInitializeNormal),
+                host.Run(() =>
+                    {
+                        host.Start();
+                        host.Output.SelectOutputMenuItem("0");
+                        host.Output.Output();
+                        host.Output.ShowPackageOptionsUI();
+                    },
                     new Step("MessageBox", f => Ui.Answer(f, "OK")));
                 Assert.Equal(new[] { "You do not have Team System installed on your system." }, host.Messages);
             }

@@ -52,6 +52,11 @@ namespace TeamSystemOutput.Tests
                         Assert.Empty(list.SelectedItems);
                         list.Raise("OnColumnClick", new ColumnClickEventArgs(1));
                         Assert.Equal(new[] { "2 It's slow on login", "1 Login fails" }, Rows(f));
+                        // Sorted rows: the ID searched for is the one selected; two IDs make one query.
+                        Search(f, "1 login");
+                        Assert.Equal("1", list.SelectedItems[0].Text);
+                        Search(f, "1 2");
+                        Assert.Equal(new[] { "2 It's slow on login", "1 Login fails" }, Rows(f));
                         list.Raise("OnColumnClick", new ColumnClickEventArgs(1));
                         Assert.Equal(new[] { "1 Login fails", "2 It's slow on login" }, Rows(f));
 
@@ -109,9 +114,14 @@ namespace TeamSystemOutput.Tests
                         Search(f, "1");
                         f.Find<ListView>("m_ItemListView").Raise("OnDoubleClick", System.EventArgs.Empty);
                     }),
-                    new Step("WorkItemViewer", f => f.Press("btnClose")),
+                    new Step("WorkItemViewer", f =>
+                    {
+                        f.Find<TextBox>("Title").Text = "Login fails twice";
+                        f.Press("btnClose");
+                    }),
                     new Step("MessageBox", f => Ui.Answer(f, "Yes")));
                 Assert.Contains("login.png", File.ReadAllText(Path.Combine(host.Server, "Demo", "Bug", "1.xml")));
+                Assert.Contains("<Title>Login fails twice</Title>", File.ReadAllText(Path.Combine(host.Server, "Demo", "Bug", "1.xml")));
             }
         }
     }
