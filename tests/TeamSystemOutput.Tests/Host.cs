@@ -43,14 +43,24 @@ namespace TeamSystemOutput.Tests
                 string studio = "Software\\Microsoft\\VisualStudio\\" + version;
                 Registry.LocalMachine.CreateSubKey(studio).SetValue("InstallDir", InstallDir);
                 Registry.LocalMachine.CreateSubKey(studio + "\\InstalledProducts\\Team Explorer");
-                if (version == "11.0")
-                {
-                    Registry.CurrentUser.CreateSubKey(studio + "\\TeamFoundation\\Instances\\localhost\\Collections\\tfs").SetValue("Uri", ServerUri);
-                }
-                else
-                {
-                    Registry.CurrentUser.CreateSubKey(studio + "\\TeamFoundation\\Servers").SetValue(ServerUri, ServerUri);
-                }
+                AddServer(version, ServerUri, "tfs");
+            }
+        }
+
+        /// <summary>
+        /// Registers a server with Team Explorer of that version, as the collection of that name
+        /// for 11.0.
+        /// </summary>
+        public static void AddServer(string version, string uri, string collection)
+        {
+            string studio = "Software\\Microsoft\\VisualStudio\\" + version;
+            if (version == "11.0")
+            {
+                Registry.CurrentUser.CreateSubKey(studio + "\\TeamFoundation\\Instances\\localhost\\Collections\\" + collection).SetValue("Uri", uri);
+            }
+            else
+            {
+                Registry.CurrentUser.CreateSubKey(studio + "\\TeamFoundation\\Servers").SetValue(uri, uri);
             }
         }
 

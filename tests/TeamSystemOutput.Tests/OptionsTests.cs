@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using Microsoft.Win32;
 using Xunit;
 
 namespace TeamSystemOutput.Tests
@@ -73,19 +72,9 @@ namespace TeamSystemOutput.Tests
                 string invalid = "http://tfs.invalid:8080/tfs";
                 string gone = new Uri(Path.Combine(host.Root, "gone")).AbsoluteUri;
                 string empty = new Uri(Directory.CreateDirectory(Path.Combine(host.Root, "empty")).FullName).AbsoluteUri;
-                string[] servers = { invalid, gone, empty };
-                for (int i = 0; i < servers.Length; i++)
-                {
-                    string server = servers[i];
-                    if (version == "11.0")
-                    {
-                        Registry.CurrentUser.CreateSubKey("Software\\Microsoft\\VisualStudio\\11.0\\TeamFoundation\\Instances\\localhost\\Collections\\other" + i).SetValue("Uri", server);
-                    }
-                    else
-                    {
-                        Registry.CurrentUser.CreateSubKey("Software\\Microsoft\\VisualStudio\\9.0\\TeamFoundation\\Servers").SetValue(server, server);
-                    }
-                }
+                Host.AddServer(version, invalid, "invalid");
+                Host.AddServer(version, gone, "gone");
+                Host.AddServer(version, empty, "empty");
                 host.WriteSettings(true);
                 host.Start();
                 host.Run(() => host.Output.SelectOutputMenuItem("2"),
